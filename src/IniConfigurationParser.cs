@@ -1,0 +1,37 @@
+using IniParser;
+using IniParser.Model;
+using System.Text;
+
+namespace UI
+{
+    /// <summary>
+    /// Reads and writes INI files through a single shared parser.
+    /// </summary>
+    public static class IniConfigurationParser
+    {
+        private static FileIniDataParser IniParserInstance { get; } = new FileIniDataParser();
+
+        public static IniData LoadConfiguration(string configFilePath)
+        {
+            // Read errors are not caught here, so callers see the exception.
+            return IniParserInstance.ReadFile(configFilePath);
+        }
+
+        public static bool SaveConfiguration(string configFilePath, IniData configuration)
+        {
+            // Write errors are logged and reported as false rather than thrown.
+            try
+            {
+                // Encoding.Default is the system ANSI code page on .NET Framework.
+                IniParserInstance.WriteFile(configFilePath, configuration, Encoding.Default);        
+                return true;
+            }
+            catch (System.Exception ex)
+            {
+                Loger loger = new Loger("./logs/UI.txt");
+                loger.LogException(ex);
+                return false;
+            }
+        }
+    }
+}
