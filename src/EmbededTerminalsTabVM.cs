@@ -57,7 +57,7 @@ namespace UI
         string GetEmbeddedTerminalEndpoint()
         {
             // A new manager is created on each call, using the database held by App.
-            EmbeddedTerminalsManager embeddedTerminalsManager = new EmbeddedTerminalsManager((Application.Current as App).SafeQDemoDatabase);
+            SafeQDemoDatabaseManager embeddedTerminalsManager = new SafeQDemoDatabaseManager((Application.Current as App).SafeQDemoDatabase);
             return embeddedTerminalsManager.GetURLOfEmbededTerminalEndpoint(1, EmbeddedTerminalEndpointType);
         }
     }

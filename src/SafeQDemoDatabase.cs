@@ -7,7 +7,7 @@ namespace UI
     /// </summary>
     public class SafeQDemoDatabase
     {
-        NpgsqlConnection DbConnection { get; set; }
+        internal NpgsqlConnection DbConnection { get; set; }
 
         public string DatabaseHost { get; }
         public string DatabaseName { get; }

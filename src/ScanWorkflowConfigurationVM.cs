@@ -79,7 +79,7 @@ namespace UI
                         // A replaced file is already in the list, so only new files are added.
                         if(!isReplacingFile)
                         {
-                            Filenames.Add(filename);
+                            Filenames.Add(Path.GetFileName(filename));
                         }
                         
                     }
