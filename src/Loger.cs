@@ -33,7 +33,7 @@ namespace UI
 
         private void Log(string level, string message)
         {
-            // Output callbacks and worker threads log at the same time.
+            // Saves on worker threads may log while the UI thread does.
             lock (FileLock)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(_logFilePath));
