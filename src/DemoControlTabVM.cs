@@ -123,16 +123,15 @@ namespace UI
         /// </summary>
         private void AppendToStatus(string message)
         {
-            if (StatusMessages.Count >= MaxNumberOfStatusMessages)
-            {
-                Application.Current.Dispatcher.Invoke(() =>
-                {
-                    StatusMessages.RemoveAt(0);
-                });
-            }
-
+            // The cap is checked on the dispatcher too, so concurrent output or a Clear between
+            // the check and the change cannot break it.
             Application.Current.Dispatcher.Invoke(() =>
             {
+                if (StatusMessages.Count >= MaxNumberOfStatusMessages)
+                {
+                    StatusMessages.RemoveAt(0);
+                }
+
                 StatusMessages.Add(message);
             });
         }

@@ -13,8 +13,9 @@ namespace UI
 
         public static IniData LoadConfiguration(string configFilePath)
         {
-            // Read errors are not caught here, so callers see the exception.
-            return IniParserInstance.ReadFile(configFilePath);
+            // Read errors are not caught here, so callers see the exception. Read with the same
+            // encoding as SaveConfiguration writes.
+            return IniParserInstance.ReadFile(configFilePath, Encoding.Default);
         }
 
         public static bool SaveConfiguration(string configFilePath, IniData configuration)
