@@ -123,8 +123,8 @@ namespace UI
         /// </summary>
         private void AppendToStatus(string message)
         {
-            // The cap is checked on the dispatcher too, so concurrent output or a Clear between
-            // the check and the change cannot break it.
+            // The cap is checked in the same dispatcher call as the change, so concurrent output
+            // or a Clear cannot come between them.
             Application.Current.Dispatcher.Invoke(() =>
             {
                 if (StatusMessages.Count >= MaxNumberOfStatusMessages)
