@@ -11,15 +11,24 @@ namespace UI.Tests
     public class ConfigurationTests
     {
         /// <summary>
-        /// Save commands write on a worker thread, so the test waits for the file to change.
+        /// Save commands write on a worker thread, so the test waits for the file to change. A read
+        /// while the file is still open for writing is tried again.
         /// </summary>
         private static string WaitForFileToContain(string path, string text)
         {
-            for (int attempt = 0; attempt < 100 && !File.ReadAllText(path).Contains(text); attempt++)
+            string content = "";
+            for (int attempt = 0; attempt < 100 && !content.Contains(text); attempt++)
             {
                 Thread.Sleep(50);
+                try
+                {
+                    content = File.ReadAllText(path);
+                }
+                catch (IOException)
+                {
+                }
             }
-            return File.ReadAllText(path);
+            return content;
         }
 
         [Fact]
