@@ -74,7 +74,7 @@ namespace UI
             
             // Runs on a worker thread so the file write does not block the UI. The UsedProfiles
             // change notification is raised from that thread.
-            await Task.Run(() =>
+            bool isSaved = await Task.Run(() =>
             {
                 string generalConfigFilePath = PathManager.GeneralConfigFilePath;
 
@@ -83,8 +83,13 @@ namespace UI
                 UsedProfiles = EnabledProfiles.Where(isEnabledTuple => isEnabledTuple.BoolValue)
                                                         .Select(isEnabledTuple => isEnabledTuple.StringValue).ToList();
 
-                IniConfigurationParser.SaveConfiguration(generalConfigFilePath, GeneralConfiguration);
+                return IniConfigurationParser.SaveConfiguration(generalConfigFilePath, GeneralConfiguration);
             });
+
+            if (!isSaved)
+            {
+                IniConfigurationParser.ShowSaveError(PathManager.GeneralConfigFilePath);
+            }
         }
     }
 }

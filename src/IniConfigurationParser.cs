@@ -1,6 +1,7 @@
 using IniParser;
 using IniParser.Model;
 using System.Text;
+using System.Windows;
 
 namespace UI
 {
@@ -33,6 +34,17 @@ namespace UI
                 loger.LogException(ex);
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Tells the user that SaveConfiguration returned false. The error itself is in the log.
+        /// </summary>
+        public static void ShowSaveError(string configFilePath)
+        {
+            MessageBox.Show("Configuration could not be saved into '" + configFilePath + "'. Check error message in '.\\logs\\UI.txt'.",
+                "Configuration could not be saved.",
+                MessageBoxButton.OK,
+                MessageBoxImage.Error);
         }
     }
 }

@@ -21,7 +21,10 @@ namespace UI
             ScanWorkflow = scanWorkflow;
 
             SaveConfigurationCommand = new RelayCommand((x) => {
-                IniConfigurationParser.SaveConfiguration(PathManager.GetProfileConfigPath(ProfileName), Configuration);
+                if (!IniConfigurationParser.SaveConfiguration(PathManager.GetProfileConfigPath(ProfileName), Configuration))
+                {
+                    IniConfigurationParser.ShowSaveError(PathManager.GetProfileConfigPath(ProfileName));
+                }
             });
         }
     }
